@@ -1,0 +1,7 @@
+namespace PlayPcSdkManaged.Billing
+{
+    /// <summary>
+    /// Called once with the outcome of a consume request.
+    /// </summary>
+    public delegate void ConsumePurchaseContinuation(ConsumePurchaseResult result);
+}

@@ -1,0 +1,10 @@
+namespace PlayPcSdkManaged.Billing
+{
+    /// <summary>
+    /// Token from a purchase record, sent to the native side as an ANSI string.
+    /// </summary>
+    public struct ConsumePurchaseParams
+    {
+        public string PurchaseToken;
+    }
+}

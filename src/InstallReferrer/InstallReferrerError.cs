@@ -1,0 +1,11 @@
+namespace PlayPcSdkManaged.InstallReferrer
+{
+    /// <summary>
+    /// Order sets the numeric values.
+    /// </summary>
+    public enum InstallReferrerError
+    {
+        Ok,
+        Error
+    }
+}

@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+
+namespace PlayPcSdkManaged.Integrity.Interop
+{
+    /// <summary>
+    /// Layout must match the native struct.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 8)]
+    public struct InteropRequestIntegrityTokenResultValue
+    {
+        public string TokenBytes;
+    }
+}

@@ -1,0 +1,10 @@
+namespace PlayPcSdkManaged.Recall
+{
+    /// <summary>
+    /// Session id returned on success.
+    /// </summary>
+    public struct RequestRecallAccessResultValue
+    {
+        public string RecallSessionId;
+    }
+}
