@@ -14,7 +14,7 @@ namespace PlayPcSdkManaged.Initialization
       /// Static, so each InitializeAsync call replaces the handler used by every later Initialize
       /// call.
       /// </summary>
-      private static IInitializationCallbacksHandler _callbacksHandler;
+      private static IInitializationCallbacksHandler _callbacksHandler = new InitializationCallbacksHandler();
 
       /// <summary>
       /// Sets up and start the GServices process.
@@ -49,8 +49,6 @@ namespace PlayPcSdkManaged.Initialization
       {
          // The continuation stays alive through this handle until the native callback uses it.
          GCHandle gcHandle = GCHandle.Alloc(continuation);
-         // Calling Initialize directly before any InitializeAsync leaves the handler null, and
-         // reading its callback then throws.
          InitializationInternalInterop._GooglePlayInitialize(GCHandle.ToIntPtr(gcHandle), 
             _callbacksHandler.InitializeCallback);
       }

@@ -1,0 +1,9 @@
+namespace PlayPcSdkManaged.Billing
+{
+    /// <summary>
+    /// A successful acknowledge carries no data.
+    /// </summary>
+    public class AcknowledgePurchaseResultValue
+    {
+    }
+}

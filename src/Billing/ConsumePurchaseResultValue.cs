@@ -1,0 +1,9 @@
+namespace PlayPcSdkManaged.Billing
+{
+    /// <summary>
+    /// A successful consume carries no data.
+    /// </summary>
+    public class ConsumePurchaseResultValue
+    {
+    }
+}

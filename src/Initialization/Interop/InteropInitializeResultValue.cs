@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+
+namespace PlayPcSdkManaged.Initialization.Interop
+{
+    /// <summary>
+    /// The value struct carries no data.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 8)]
+    public struct InteropInitializeResultValue
+    {
+    }
+}
