@@ -217,7 +217,7 @@ void *_BillingClient_Create(const BillingClientParams *params)
 void _BillingClient_Destroy(void *client) { free(client); }
 
 void _BillingClient_QueryProductDetails(void *client, const QueryProductDetailsParams *params,
-                                               void *context, QueryProductDetailsContinuation continuation)
+                                        void *context, QueryProductDetailsContinuation continuation)
 {
     (void)client;
     Catalogue catalogue = load_catalogue();
@@ -237,7 +237,7 @@ void _BillingClient_QueryProductDetails(void *client, const QueryProductDetailsP
 }
 
 void _BillingClient_LaunchPurchaseFlow(void *client, const LaunchPurchaseFlowParams *params,
-                                              void *context, LaunchPurchaseFlowContinuation continuation)
+                                       void *context, LaunchPurchaseFlowContinuation continuation)
 {
     Catalogue catalogue = load_catalogue();
     const Product *product = NULL;
@@ -248,10 +248,8 @@ void _BillingClient_LaunchPurchaseFlow(void *client, const LaunchPurchaseFlowPar
     LaunchPurchaseFlowResultValue value = { { 0 } };
     if (!product) {
         result = (Result){ ITEM_UNAVAILABLE, "The offer is not in the product catalogue." };
-    } else if (purchases_paid) {
-        value.product_purchase_details = *record_purchase(product->details.id, PURCHASED, params);
-    } else if (((BillingClientParams *)client)->enable_pending_purchases) {
-        value.product_purchase_details = *record_purchase(product->details.id, PENDING, params);
+    } else if (purchases_paid || ((BillingClientParams *)client)->enable_pending_purchases) {
+        value.product_purchase_details = *record_purchase(product->details.id, purchases_paid ? PURCHASED : PENDING, params);
     } else {
         result = (Result){ USER_CANCELED, "The purchase was not paid." };
     }
@@ -268,7 +266,7 @@ void _BillingClient_QueryPurchases(void *client, void *context, QueryPurchasesCo
 }
 
 void _BillingClient_AcknowledgePurchase(void *client, const PurchaseTokenParams *params,
-                                               void *context, EmptyValueContinuation continuation)
+                                        void *context, EmptyValueContinuation continuation)
 {
     (void)client;
     ProductPurchaseDetails *purchase = owned_purchase(params->purchase_token);
@@ -280,7 +278,7 @@ void _BillingClient_AcknowledgePurchase(void *client, const PurchaseTokenParams 
 }
 
 void _BillingClient_ConsumePurchase(void *client, const PurchaseTokenParams *params,
-                                           void *context, EmptyValueContinuation continuation)
+                                    void *context, EmptyValueContinuation continuation)
 {
     (void)client;
     ProductPurchaseDetails *purchase = owned_purchase(params->purchase_token);
@@ -324,7 +322,7 @@ void *_IntegrityClient_Create(void) { return malloc(1); }
 void _IntegrityClient_Destroy(void *client) { free(client); }
 
 void _IntegrityClient_PrepareIntegrityToken(void *client, const PrepareIntegrityTokenParams *params,
-                                                   void *context, PrepareIntegrityTokenContinuation continuation)
+                                            void *context, PrepareIntegrityTokenContinuation continuation)
 {
     (void)client;
     Result result = { INTEGRITY_OK, NULL };
@@ -340,7 +338,7 @@ void _IntegrityClient_PrepareIntegrityToken(void *client, const PrepareIntegrity
 }
 
 void _IntegrityClient_RequestIntegrityToken(void *client, const RequestIntegrityTokenParams *params,
-                                                   void *context, RequestIntegrityTokenContinuation continuation)
+                                            void *context, RequestIntegrityTokenContinuation continuation)
 {
     (void)client;
     const RequestTokenData *data = &params->request_token_data;
