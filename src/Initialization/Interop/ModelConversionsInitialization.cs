@@ -9,7 +9,7 @@ namespace PlayPcSdkManaged.Initialization.Interop
       {
          // A zero pointer becomes an empty string; the text is read before the code check but used
          // only on failure.
-         string errorMessage = result.error_message != IntPtr.Zero ? Marshal.PtrToStringAnsi(result.error_message) : string.Empty;
+         string errorMessage = result.error_message != IntPtr.Zero ? Marshal.PtrToStringUTF8(result.error_message) : string.Empty;
          if (!result.IsOk())
          {
             return InitializeResult.Error(result.code, errorMessage);
