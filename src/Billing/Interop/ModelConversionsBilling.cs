@@ -28,7 +28,7 @@ namespace PlayPcSdkManaged.Billing.Interop
             // A null list is treated like an empty one, so zero products are sent with a null Ids
             // pointer.
             int count = @params.ProductIds?.Count ?? 0;
-            internalParams.ProductCount = (UIntPtr)(ulong)count;
+            internalParams.ProductCount = (nuint)count;
 
             idsPtr = IntPtr.Zero;
             // No allocation for an empty request, which keeps idsPtr zero and nothing to free.
@@ -114,7 +114,7 @@ namespace PlayPcSdkManaged.Billing.Interop
 
             // The native count is narrowed to int; a count above int.MaxValue would wrap and the
             // loop would not run as expected.
-            var count = (int)(uint)resultValue.ProductDetailsCount;
+            var count = (int)resultValue.ProductDetailsCount;
             for (int i = 0; i < count; i++)
             {
                 // Offset is computed in long then cast to int for IntPtr.Add, so arrays over two
@@ -162,7 +162,7 @@ namespace PlayPcSdkManaged.Billing.Interop
 
             var managedList = new List<ProductPurchaseDetails>();
 
-            var count = (int)(uint)resultValue.ProductPurchaseDetailsCount;
+            var count = (int)resultValue.ProductPurchaseDetailsCount;
             for (int i = 0; i < count; i++)
             {
                 long offset = (long)i * Marshal.SizeOf<InteropProductPurchaseDetails>();
@@ -210,7 +210,7 @@ namespace PlayPcSdkManaged.Billing.Interop
         {
             var productOffers = new List<ProductOffer>();
 
-            var offersCount = (int)(uint)detailsInternal.ProductOffersCount;
+            var offersCount = (int)detailsInternal.ProductOffersCount;
             for (int i = 0; i < offersCount; i++)
             {
                 long offset = (long)i * Marshal.SizeOf<InteropProductOffer>();
