@@ -33,7 +33,6 @@ namespace PlayPcSdkManaged.Initialization
          Initialize(result =>
          {
             tcs.SetResult(result);
-            return;
          });
 
          return tcs.Task;
