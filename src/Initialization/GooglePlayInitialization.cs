@@ -30,10 +30,7 @@ namespace PlayPcSdkManaged.Initialization
          _callbacksHandler = callbacksHandler ?? throw new ArgumentNullException(nameof(callbacksHandler));
 
          TaskCompletionSource<InitializeResult> tcs = new TaskCompletionSource<InitializeResult>();
-         Initialize(result =>
-         {
-            tcs.SetResult(result);
-         });
+         Initialize(tcs.SetResult);
 
          return tcs.Task;
       }
