@@ -146,9 +146,9 @@ namespace PlayPcSdkManaged.Billing
       public void QueryProductDetails(QueryProductDetailsParams @params,
           QueryProductDetailsContinuation continuation)
       {
-         // Conversion allocates unmanaged memory for the product list and returns it through
-         // productDetailsPtr for this method to free.
-         var paramsInternal = ModelConversionsBilling.ToInternal(@params, out IntPtr productDetailsPtr);
+         // Conversion allocates unmanaged memory for the product ids and returns it through
+         // idsPtr for this method to free.
+         var paramsInternal = ModelConversionsBilling.ToInternal(@params, out IntPtr idsPtr);
          // Allocated after conversion; native code passes the pointer back so the callback can
          // find the continuation.
          GCHandle gcHandle = GCHandle.Alloc(continuation);
@@ -160,9 +160,9 @@ namespace PlayPcSdkManaged.Billing
          }
          finally
          {
-            // Freed as soon as the native call returns, so native code must copy the product data
+            // Freed as soon as the native call returns, so native code must copy the product ids
             // during the call and not keep the pointer.
-            Marshal.FreeHGlobal(productDetailsPtr);
+            Marshal.FreeHGlobal(idsPtr);
          }
       }
 
@@ -210,8 +210,8 @@ namespace PlayPcSdkManaged.Billing
       public void AcknowledgePurchase(AcknowledgePurchaseParams @params,
           AcknowledgePurchaseContinuation continuation)
       {
-         // The purchase data buffer is allocated by the conversion and owned by this method.
-         var paramsInternal = ModelConversionsBilling.ToInternal(@params, out IntPtr purchaseDataPtr);
+         // The purchase token buffer is allocated by the conversion and owned by this method.
+         var paramsInternal = ModelConversionsBilling.ToInternal(@params, out IntPtr tokenPtr);
          GCHandle gcHandle = GCHandle.Alloc(continuation);
          try
          {
@@ -222,7 +222,7 @@ namespace PlayPcSdkManaged.Billing
          {
             // Released right after the native call, even if it throws; native code may not use the
             // buffer after returning.
-            Marshal.FreeHGlobal(purchaseDataPtr);
+            Marshal.FreeHGlobal(tokenPtr);
          }
       }
 
@@ -239,7 +239,7 @@ namespace PlayPcSdkManaged.Billing
       {
          // As with acknowledge, the conversion hands back an unmanaged buffer that this method
          // frees.
-         var paramsInternal = ModelConversionsBilling.ToInternal(@params, out IntPtr purchaseDataPtr);
+         var paramsInternal = ModelConversionsBilling.ToInternal(@params, out IntPtr tokenPtr);
          GCHandle gcHandle = GCHandle.Alloc(continuation);
          try
          {
@@ -249,7 +249,7 @@ namespace PlayPcSdkManaged.Billing
          finally
          {
             // Freed on every path once the native call returns.
-            Marshal.FreeHGlobal(purchaseDataPtr);
+            Marshal.FreeHGlobal(tokenPtr);
          }
       }
    }
