@@ -117,12 +117,10 @@ namespace PlayPcSdkManaged.Billing.Interop
             var count = (int)resultValue.ProductDetailsCount;
             for (int i = 0; i < count; i++)
             {
-                // Offset is computed in long then cast to int for IntPtr.Add, so arrays over two
-                // gigabytes would wrap.
-                long offset = (long)i * Marshal.SizeOf<InteropProductDetails>();
-                // Each element is copied into managed memory; the native array is not kept, so
-                // nothing here depends on it outliving the callback.
-                var internalDetails = Marshal.PtrToStructure<InteropProductDetails>(IntPtr.Add(resultValue.ProductDetails, (int)offset));
+                // The offset is an int, so arrays over two gigabytes would wrap. Each element is
+                // copied into managed memory; the native array is not kept, so nothing here
+                // depends on it outliving the callback.
+                var internalDetails = Marshal.PtrToStructure<InteropProductDetails>(IntPtr.Add(resultValue.ProductDetails, i * Marshal.SizeOf<InteropProductDetails>()));
                 managedList.Add(FromInternal(internalDetails));
             }
 
@@ -165,8 +163,7 @@ namespace PlayPcSdkManaged.Billing.Interop
             var count = (int)resultValue.ProductPurchaseDetailsCount;
             for (int i = 0; i < count; i++)
             {
-                long offset = (long)i * Marshal.SizeOf<InteropProductPurchaseDetails>();
-                var internalDetails = Marshal.PtrToStructure<InteropProductPurchaseDetails>(IntPtr.Add(resultValue.ProductPurchaseDetails, (int)offset));
+                var internalDetails = Marshal.PtrToStructure<InteropProductPurchaseDetails>(IntPtr.Add(resultValue.ProductPurchaseDetails, i * Marshal.SizeOf<InteropProductPurchaseDetails>()));
                 managedList.Add(FromInternal(internalDetails));
             }
 
@@ -213,8 +210,7 @@ namespace PlayPcSdkManaged.Billing.Interop
             var offersCount = (int)detailsInternal.ProductOffersCount;
             for (int i = 0; i < offersCount; i++)
             {
-                long offset = (long)i * Marshal.SizeOf<InteropProductOffer>();
-                var internalOffer = Marshal.PtrToStructure<InteropProductOffer>(IntPtr.Add(detailsInternal.ProductOffers, (int)offset));
+                var internalOffer = Marshal.PtrToStructure<InteropProductOffer>(IntPtr.Add(detailsInternal.ProductOffers, i * Marshal.SizeOf<InteropProductOffer>()));
 
                 productOffers.Add(new ProductOffer
                 {
